@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+
+namespace BSPShoeDomain.Comparer
+{
+	public class GameAssetRelativeNameComparer : IComparer
+	{
+		public int Compare(object x, object y)
+		{
+			IGameAsset xAsset = x as IGameAsset;
+			IGameAsset yAsset = y as IGameAsset;
+
+			return xAsset.Name.CompareTo(yAsset.Name);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace BSPShoeDomain.Discovery
+{
+	public enum AssetAccess
+	{
+		Development = 0,
+		Full		= 1,
+	}
+}

@@ -1,0 +1,8 @@
+namespace BSPShoeDomain.Discovery.AssetFile
+{
+	public enum RootDirType
+	{
+		Base = 0,
+		Mod	 = 1,
+	}
+}

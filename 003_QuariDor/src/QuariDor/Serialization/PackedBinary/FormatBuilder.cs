@@ -1,0 +1,9 @@
+namespace QuariDor.Serialization.PackedBinary
+{
+	public class FormatBuilder
+	{
+		public FormatBuilder()
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace QuariDor.Serialization.PackedBinary
+{
+	public enum FormatType
+	{
+		Int32,
+		String,
+		Array
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuariDor.Serialization
+{
+	public class PackedBinarySerializer
+	{
+		public PackedBinarySerializer()
+		{
+		}
+	}
+}
