@@ -2,8 +2,6 @@ using System;
 using BSPShoeDomain.Discovery.AssetFile;
 using BSPShoeDomain.EntitySerialization;
 using BSPShoeDomain.Shader;
-using BSPShoeDomain.Texture;
-using BSPShoeDomain.Sound;
 
 namespace BSPShoeDomain.RawBSP 
 {
@@ -31,7 +29,7 @@ namespace BSPShoeDomain.RawBSP
 			{
 				if (entity.ClassName == "target_speaker" && entity.KeyValues["noise"] != null && entity.KeyValues["noise"].Length > 0) 
 				{
-					string soundName = Sound.Sound.SoundName(entity);
+					string soundName = Sound.SoundName(entity);
 					string lowerSoundName = soundName.ToLower();
 					
 					if (Bsp.Sounds.Contains(soundName)) 
@@ -40,7 +38,7 @@ namespace BSPShoeDomain.RawBSP
 					}
 					else 
 					{
-						Sound.Sound sound = new Sound.Sound(entity);
+						Sound sound = new Sound(entity);
 						Bsp.Sounds.Add(sound);
 						
 						if (_GameAssetInfo.Sounds.Contains(lowerSoundName)) 
@@ -56,7 +54,7 @@ namespace BSPShoeDomain.RawBSP
 		{
 			foreach (ShaderPart shaderPart in shaderParts) 
 			{
-				Texture.Texture texture = new BSPShoeDomain.Texture.Texture(shaderPart.shaderName); 
+				Texture texture = new Texture(shaderPart.shaderName); 
 				
 				// note, at this level I don't want to know about the other file,
 				// it will be way to complicated. A deseriazlized view should take place.

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using BSPShoeDomain.Discovery.AssetFile;
 using BSPShoeDomain.Shader;
-using BSPShoeDomain.Texture;
+using BSPShoeDomain.Discovery;
 using BSPShoeDomain.MultiMap;
 using QuariDor.Delimited;
 
@@ -23,7 +23,7 @@ namespace BSPShoeDomain.Export
 			sounds.Sort();
 			foreach (MultiMapAsset asset in sounds) 
 			{
-				BSPShoeDomain.Sound.Sound sound = (BSPShoeDomain.Sound.Sound)asset.MapAsset;
+				Sound sound = (Sound)asset.MapAsset;
 				string name = sound.Name;
 				string location = "";
 				string pure = "no";
@@ -48,7 +48,7 @@ namespace BSPShoeDomain.Export
 			textures.Sort();
 			foreach (MultiMapAsset asset in textures) 
 			{
-				BSPShoeDomain.Texture.Texture texture = (BSPShoeDomain.Texture.Texture)asset.MapAsset;
+				Texture texture = (Texture)asset.MapAsset;
 				
 				if (texture.ShaderInfo != null) 
 				{
@@ -66,7 +66,7 @@ namespace BSPShoeDomain.Export
 					
 					TextureDictionary sourceTextures = extractor.Textures(gameAssetInfo.Textures);
 					
-					foreach (BSPShoeDomain.Texture.Texture sourceTexture in sourceTextures.Values()) 
+					foreach (Texture sourceTexture in sourceTextures.Values()) 
 					{
 						string sourceTextureName = sourceTexture.Name;
 						string sourceTextureLocation = "";
@@ -92,7 +92,7 @@ namespace BSPShoeDomain.Export
 					{
 						TextureDictionary farboxSourceTextures = shaderFarBoxExtractor.FarboxTextures(gameAssetInfo.Textures);
 					
-						foreach (BSPShoeDomain.Texture.Texture sourceTexture in farboxSourceTextures.Values()) 
+						foreach (Texture sourceTexture in farboxSourceTextures.Values()) 
 						{
 							string sourceTextureName = sourceTexture.Name;
 							string sourceTextureLocation = "";

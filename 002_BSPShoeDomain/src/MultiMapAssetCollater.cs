@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using BspShoe;
-using BSPShoeDomain.Sound;
-using BSPShoeDomain.Texture;
 using BSPShoeDomain.RawBSP;
 
 namespace BSPShoeDomain.MultiMap 
@@ -85,17 +83,17 @@ namespace BSPShoeDomain.MultiMap
 				
 				BSP bsp = map.Bsp;
 				
-				foreach (BSPShoeDomain.Sound.Sound sound in bsp.Sounds.Values()) 
+				foreach (Sound sound in bsp.Sounds.Values()) 
 				{
 					if (multiMapContainer.Sounds.Contains(sound.Name)) 
 					{
-						BSPShoeDomain.Sound.Sound asset = (BSPShoeDomain.Sound.Sound)multiMapContainer.Sounds[sound.Name].MapAsset;
+						Sound asset = (Sound)multiMapContainer.Sounds[sound.Name].MapAsset;
 						asset.SoundEntities.AddRange(sound.SoundEntities);
 						multiMapContainer.Sounds[sound.Name].Maps.Add(map);
 					}
 					else 
 					{
-						BSPShoeDomain.Sound.Sound bspSound = new BSPShoeDomain.Sound.Sound(sound.SoundEntities);
+						Sound bspSound = new Sound(sound.SoundEntities);
 
 						MultiMapAsset mmBspSound = new MultiMapAsset(sound,map);
 						multiMapContainer.Sounds.Add(mmBspSound);
@@ -103,7 +101,7 @@ namespace BSPShoeDomain.MultiMap
 					}
 				}
 			
-				foreach (BSPShoeDomain.Texture.Texture texture in bsp.Textures.Values()) 
+				foreach (Texture texture in bsp.Textures.Values()) 
 				{
 					if (multiMapContainer.Textures.Contains(texture.Name)) 
 					{

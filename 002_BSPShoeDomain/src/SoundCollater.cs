@@ -1,6 +1,5 @@
 using System;
 using BSPShoeDomain.Discovery.AssetFile;
-using BSPShoeDomain.Sound;
 
 namespace BSPShoeDomain.Discovery 
 {

@@ -47,8 +47,8 @@ namespace BSPShoeDomain.IntegrationTest
 
 			DiscoveryQueue discoveryQueue = new DiscoveryQueue();
 
-			string q3DemoLocation = @"c:\quake3\baseq3";
-			string q3Location = @"c:\quake3\q3ut3dev";
+			string q3DemoLocation = System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "testdata/q3/baseq3");
+			string q3Location = System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "testdata/q3/mymod");
 
 			discoveryQueue.Collaters.Add(shaderCollater);
 			discoveryQueue.Discoverers.Add(new DirectoryDiscoverer(q3DemoLocation,RootDirType.Base));
@@ -58,10 +58,15 @@ namespace BSPShoeDomain.IntegrationTest
 			discoveryQueue.Discover();
 			
 			Console.WriteLine("Shaders Found: " + shaderCollater.Shaders.Count);
-			foreach (ShaderInfo shader in shaderCollater.Shaders.Values()) 
+			foreach (ShaderInfoLifetime shader in shaderCollater.Shaders.Values()) 
 			{
 				Console.WriteLine(shader.Shader.Name+" :: "+shader.AssetFile.FullName+" :: "+shader.AssetFile.AssetAccess);
 			}
+
+			Assert.AreEqual(2, shaderCollater.Shaders.Count);
+			ShaderInfoLifetime sky = shaderCollater.Shaders["textures/test/sky"];
+			Assert.AreEqual(AssetAccess.Full, sky.AssetFile.AssetAccess);
+			Assert.AreEqual(AssetAccess.Development, sky.History[0].AssetFile.AssetAccess);
 		}
 	}
 }

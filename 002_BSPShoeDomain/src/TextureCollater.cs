@@ -1,6 +1,5 @@
 using System;
 using BSPShoeDomain.Discovery.AssetFile;
-using BSPShoeDomain.Texture;
 
 namespace BSPShoeDomain.Discovery 
 {

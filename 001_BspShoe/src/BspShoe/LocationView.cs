@@ -169,7 +169,7 @@ namespace BspShoe.Component
 				fileLocationNode.Tag = gameAsset;
 				fileLocationNode.SubItems.Add(gameAsset.PrimaryAssetFile.FullName);
 				
-				if (gameAsset.PrimaryAssetFile.AssetType == AssetType.AssetFile)
+				if (gameAsset.PrimaryAssetFile.AssetType == AssetType.Shader)
 				{
 					fileLocationNode.ForeColor = ColorTranslator.FromHtml("#030076");
 				}

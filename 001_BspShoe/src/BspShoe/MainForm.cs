@@ -532,7 +532,7 @@ namespace BspShoe
         {
             if (ofdOpenBsp.ShowDialog() == DialogResult.OK) 
             {                
-                RootDirType rootDirType = RootDirType.GameDirType;
+                RootDirType rootDirType = RootDirType.Base;
                 AssetFileCollection assetFileCollection = new AssetFileCollection();
                 AssetFileCollection pk3Bsps = new AssetFileCollection();
                 foreach(string fileName in ofdOpenBsp.FileNames) 
@@ -540,7 +540,7 @@ namespace BspShoe
                     if (fileName.EndsWith(".bsp")) 
                     {
                         FileInfo file = new FileInfo(fileName);
-                        IAssetFile assetFile = new BSPShoeDomain.Discovery.AssetFile.FileSystemAssetFile(file, file.Directory.Parent.Name, rootDirType, AssetType.Bsp);
+                        IAssetFile assetFile = new BSPShoeDomain.Discovery.AssetFile.FileSystemAssetFile(file, file.Directory.Parent.Name, rootDirType, AssetType.BSP);
                         assetFileCollection.Add(assetFile);
                     } 
                     else if(fileName.EndsWith(".pk3")) 
@@ -594,6 +594,11 @@ namespace BspShoe
                 RefreshAssetLocation();
                 if (BspShoe.Global.Bsps != null && BspShoe.Global.Bsps.Count > 0) 
                 {
+                    // the open maps find their assets again in the new locations
+                    BSPInfoDictionary bsps = new BSPInfoDictionary();
+                    foreach (BSPInfo bsp in BspShoe.Global.Bsps.Values())
+                        bsps.Add(new BSPInfo(bsp.AssetFile, BspShoe.Global.AssetLocation));
+                    BspShoe.Global.Bsps = bsps;
                     RefreshBSPInfo();
                 }
             }

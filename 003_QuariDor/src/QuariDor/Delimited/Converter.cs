@@ -66,6 +66,14 @@ namespace QuariDor.Delimited
 				{
 					isEndOfRow = true;
 				}
+				// a doubled escape char stands for the char itself
+				if (!isEndOfRow && currentChar.Equals(conversionInfo.EscapeChar)
+					&& currentLineIndex + 1 < currentRow.Length && currentRow[currentLineIndex + 1].Equals(conversionInfo.EscapeChar))
+				{
+					sb.Append(currentChar);
+					currentLineIndex += 2;
+					continue;
+				}
 				if (isEscaped)
 				{
 					if (isEndOfRow)
@@ -75,6 +83,7 @@ namespace QuariDor.Delimited
 						{
 							throw new ApplicationException("Data ended while reading escaped row. Line: " + locationOfRow + ".");
 						}
+						sb.Append(Environment.NewLine);
 					}
 					else 
 					{

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace QuariDor.Utility
 {
@@ -37,7 +38,7 @@ namespace QuariDor.Utility
 		}
 		public static String CollapseSpaces(String stringToCollapse)
 		{
-            return stringToCollapse;
+			return Regex.Replace(stringToCollapse, " {2,}", " ");
 		}
 
 	}

@@ -396,14 +396,14 @@ namespace BspShoe.Component
 
         private bool DoesAssetHaveImpureFile(BSPShoeDomain.IGameAsset gameAsset, BSPShoeDomain.GameAssetInfo gameAssetInfo)
         {
-            if (!gameAsset.IsShaderTexture && (gameAsset.PrimaryAssetFile != null) && (gameAsset.PrimaryAssetFile.AssetAccess == Discovery.AssetAccess.KnownPath))
+            if (!gameAsset.IsShaderTexture && (gameAsset.PrimaryAssetFile != null) && (gameAsset.PrimaryAssetFile.AssetAccess == Discovery.AssetAccess.Development))
                 return true;
 
             // Get associated textures
             BSPShoeDomain.GameAssetCollection associatedTextures = gameAsset.SubGameAssets(gameAssetInfo);
             foreach (BSPShoeDomain.IGameAsset associatedTexture in associatedTextures)
             {
-                if ((associatedTexture.PrimaryAssetFile != null) && (associatedTexture.PrimaryAssetFile.AssetAccess == Discovery.AssetAccess.KnownPath))
+                if ((associatedTexture.PrimaryAssetFile != null) && (associatedTexture.PrimaryAssetFile.AssetAccess == Discovery.AssetAccess.Development))
                     return true;
             }
             return false;
@@ -428,7 +428,7 @@ namespace BspShoe.Component
         /// <returns>Returns a pure character or a blank string</returns>
         private string PureAssetDisplayChar(BSPShoeDomain.Discovery.AssetFile.IAssetFile hiddenAsset)
         {
-            if (hiddenAsset.AssetAccess == Discovery.AssetAccess.PakFile)
+            if (hiddenAsset.AssetAccess == Discovery.AssetAccess.Full)
                 return "*";
             else
                 return "";

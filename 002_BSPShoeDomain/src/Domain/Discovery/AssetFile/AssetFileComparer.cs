@@ -14,7 +14,7 @@ namespace BSPShoeDomain.Discovery.AssetFile
 				return (xAssetFile.AssetAccess == AssetAccess.Development) ? -1 : 1;
 			
 			if (xAssetFile.RootDirType != yAssetFile.RootDirType)
-				return (xAssetFile.RootDirType == RootDirType.Pak) ? -1 : 1;
+				return (xAssetFile.RootDirType == RootDirType.Base) ? -1 : 1;
 
 			if (xAssetFile.AssetAccess == AssetAccess.Full)
 			{

@@ -6,6 +6,7 @@ namespace QuariDor.Serialization.PackedBinary
 	{
 		Int32,
 		String,
+		CString,
 		Array
 	}
 }

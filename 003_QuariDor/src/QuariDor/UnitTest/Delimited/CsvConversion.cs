@@ -78,5 +78,33 @@ namespace QuariDor.UnitTest.Delimited
 
 			Assert.AreEqual(expectedString, sw.GetStringBuilder().ToString());
 		}
+
+		[Test]
+		public void TestRoundTrip()
+		{
+			Table t = new Table();
+			t.HeaderRow = new Row(new string[] { "Name", "Note" });
+			t.Rows.Add(new Row(new string[] { "a", "quote \"Lord\", comma" }));
+			t.Rows.Add(new Row(new string[] { "b", "newline" + Environment.NewLine + "test" }));
+			Converter c = new Converter();
+			StringWriter sw = new StringWriter();
+			c.Export(sw, t, new ConversionSettings());
+
+			Table read = c.Import(sw.ToString(), new ConversionSettings());
+
+			Assert.AreEqual(2, read.Rows.Count);
+			Assert.AreEqual("quote \"Lord\", comma", read.Rows[0]["Note"]);
+			Assert.AreEqual("newline" + Environment.NewLine + "test", read.Rows[1]["Note"]);
+			Assert.AreEqual("b", read.Rows[1]["Name"]);
+		}
+
+		[Test]
+		public void TestUnknownColumnAndUnclosedEscape()
+		{
+			Converter c = new Converter();
+			Table t = c.Import("Name,Note" + Environment.NewLine + "a,b", new ConversionSettings());
+			Assert.Throws<ArgumentException>(delegate { string cell = t.Rows[0]["Missing"]; });
+			Assert.Throws<ApplicationException>(delegate { c.Import("Name" + Environment.NewLine + "\"open", new ConversionSettings()); });
+		}
 	}
 }

@@ -212,7 +212,7 @@ namespace BspShoe.Component
 
         private string PureAssetDisplayChar(IAssetFile assetFile)
         {
-            if (assetFile.AssetAccess == BSPShoeDomain.Discovery.AssetAccess.Private)
+            if (assetFile.AssetAccess == BSPShoeDomain.Discovery.AssetAccess.Full)
             {
                 return "*";
             }

@@ -1,0 +1,7 @@
+namespace BSPShoeDomain.Shader
+{
+	public interface IShaderBlockVisitor
+	{
+		void Visit(ShaderBlock shaderBlock);
+	}
+}
