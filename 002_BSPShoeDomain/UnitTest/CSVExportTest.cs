@@ -27,6 +27,9 @@ namespace BSPShoeDomain.UnitTest
 			Table table = new CSVExport().BuildCSVTable(collation, Global.AssetCache.GetGameAssetInfo(location));
 
 			Assert.AreEqual(3, collation.Sounds.Count);
+			Assert.AreEqual(3, ((Sound)collation.Sounds["sound/world/hum.wav"].MapAsset).SoundEntities.Count);
+			foreach (BSPInfo map in maps.Values())
+				Assert.AreEqual(map.AssetFile.Name == "one.bsp" ? 2 : 1, map.Bsp.Sounds["sound/world/hum.wav"].SoundEntities.Count);
 			string[] names = new string[table.Rows.Count];
 			for (int i = 0; i < names.Length; i++)
 				names[i] = table.Rows[i]["Name"];

@@ -94,8 +94,9 @@ namespace BSPShoeDomain.MultiMap
 					else 
 					{
 						Sound bspSound = new Sound(sound.SoundEntities);
+						bspSound.AssetFile = sound.AssetFile;
 
-						MultiMapAsset mmBspSound = new MultiMapAsset(sound,map);
+						MultiMapAsset mmBspSound = new MultiMapAsset(bspSound,map);
 						multiMapContainer.Sounds.Add(mmBspSound);
 						multiMapContainer.AllAssets.Add(mmBspSound);
 					}

@@ -1,6 +1,3 @@
-using System;
-using System.Windows.Forms;
-
 using BSPShoeDomain.Discovery.AssetFile;
 
 namespace BspShoe

@@ -28,7 +28,9 @@ namespace BSPShoeDomain.Discovery
 						return new AssetLocation();
 				}
 				else
+				{
 					gameDir = directory;
+				}
 				if (gameDirs.Contains(gameDir.Name.ToLower()))
 					return new AssetLocation(gameDir.FullName, string.Empty);
 
