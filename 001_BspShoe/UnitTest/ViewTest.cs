@@ -6,6 +6,7 @@ using NUnit.Framework;
 using Lyquidity.Controls.ExtendedListViews;
 
 using BSPShoeDomain;
+using BSPShoeDomain.Shader;
 using BspShoe.Component;
 
 namespace BspShoe.UnitTest
@@ -80,6 +81,17 @@ namespace BspShoe.UnitTest
             Assert.AreEqual("env/test/sky", skyBox.Text);
             Assert.AreEqual(6, skyBox.Nodes.Count);
             Assert.AreEqual("env/test/sky_up\t*\t" + Pak0 + "//env/test/sky_up.tga", Ui.Line(Ui.Find(skyBox.Nodes, "env/test/sky_up")));
+
+            // a shader with no file of its own still shows its textures
+            foreach (BSPInfo bsp in Global.Bsps.Values())
+            {
+                Texture texture = bsp.Bsp.Textures["textures/test/glow"];
+                texture.ShaderInfoLifetime = new ShaderInfoLifetime(new ShaderInfo(texture.ShaderInfo.Shader, null));
+            }
+            view.RefreshMainView(Global.Bsps, info);
+            glow = Ui.Tree(view).Nodes[1].Nodes[0];
+            Assert.AreEqual(string.Empty, glow.Nodes[0].Text);
+            Assert.AreEqual(3, glow.Nodes.Count);
         }
 
         [Test]

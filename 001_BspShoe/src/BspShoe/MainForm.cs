@@ -602,6 +602,7 @@ namespace BspShoe
                     RefreshBSPInfo();
                 }
             }
+            dlgNewAssetLocationSelect.Dispose();
         }
         private void AutomaticContentLocator(bool automaticContentLocations) 
         {

@@ -313,10 +313,10 @@ namespace BspShoe.Component
                     node.SubItems.Add(string.Empty);
                     node.SubItems.Add(string.Empty);
                     TreeListNode shaderNode = new TreeListNode();
-                    shaderNode.Text = texture.ShaderInfo.AssetFile.RelativeName;
                     shaderNode.ForeColor = ColorTranslator.FromHtml("#030076");
                     if (texture.ShaderInfo.AssetFile != null)
                     {
+                        shaderNode.Text = texture.ShaderInfo.AssetFile.RelativeName;
                         shaderNode.SubItems.Add(PureAssetDisplayChar(texture.ShaderInfo.AssetFile));
                         shaderNode.SubItems.Add(texture.ShaderInfo.AssetFile.FullName);
                     }
