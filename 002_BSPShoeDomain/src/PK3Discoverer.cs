@@ -124,19 +124,19 @@ namespace BSPShoeDomain.Discovery
 
 		private static bool IsShaderFile(ZipEntry entry) 
 		{ 
-			string lName = entry.Name;
+			string lName = entry.Name.ToLower();
 			return lName.StartsWith(@"scripts/") && lName.EndsWith(".shader");
 		}
 
 		private static bool IsSoundFile(ZipEntry entry) 
 		{ 
-			string lName = entry.Name;
+			string lName = entry.Name.ToLower();
 			return lName.StartsWith(@"sound/") && lName.EndsWith(".wav");
 		}
 
 		private static bool IsTextureFile(ZipEntry entry) 
 		{ 
-			string lName = entry.Name;
+			string lName = entry.Name.ToLower();
 			return (lName.EndsWith(@".jpg")) || 
 				(lName.EndsWith(".tga") && (lName.StartsWith(@"env/") || lName.StartsWith(@"textures/")  || lName.StartsWith(@"models/mapobjects/")));
 		}

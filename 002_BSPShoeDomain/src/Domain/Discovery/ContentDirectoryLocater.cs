@@ -21,7 +21,7 @@ namespace BSPShoeDomain.Discovery
 			else
 			{
 				DirectoryInfo gameDir;
-				if (directory.Name == "maps")
+				if (directory.Name.ToLower() == "maps")
 				{
 					gameDir = directory.Parent;
 					if ((gameDir == null) || (gameDir.Parent == null))

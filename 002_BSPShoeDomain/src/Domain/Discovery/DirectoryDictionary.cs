@@ -93,7 +93,7 @@ namespace BSPShoeDomain.Discovery
 				FileInfo[] fileInfos = dirInfo.GetFiles("*.shader");
 				foreach (FileInfo fileInfo in fileInfos)
 				{
-					if (fileInfo.Name.EndsWith(".shader"))
+					if (fileInfo.Name.ToLower().EndsWith(".shader"))
 					{
 						assetFiles.Add(new BSPShoeDomain.Discovery.AssetFile.FileSystemAssetFile(
 							fileInfo, _location, _rootDirType, AssetFile.AssetType.Shader));
@@ -112,7 +112,7 @@ namespace BSPShoeDomain.Discovery
 				FileInfo[] fileInfos = directory.GetFiles("*.wav");
 				foreach (FileInfo fileInfo in fileInfos)
 				{
-					if (fileInfo.Name.EndsWith(".wav"))
+					if (fileInfo.Name.ToLower().EndsWith(".wav"))
 					{
 						assetFiles.Add(new BSPShoeDomain.Discovery.AssetFile.FileSystemAssetFile(
 							fileInfo, _location, _rootDirType, AssetFile.AssetType.Sound));
@@ -135,7 +135,7 @@ namespace BSPShoeDomain.Discovery
 				FileInfo[] fileInfos = directory.GetFiles();
 				foreach (FileInfo fileInfo in fileInfos)
 				{
-					if (fileInfo.Name.EndsWith(".tga") || fileInfo.Name.EndsWith(".jpg"))
+					if (fileInfo.Name.ToLower().EndsWith(".tga") || fileInfo.Name.ToLower().EndsWith(".jpg"))
 					{
 						assetFiles.Add(new BSPShoeDomain.Discovery.AssetFile.FileSystemAssetFile(
 							fileInfo, _location, _rootDirType, AssetFile.AssetType.Texture));

@@ -193,5 +193,31 @@ namespace BSPShoeDomain.UnitTest
 			Assert.AreEqual(3, shaders[1].MainShaderBlock.SubBlocks[1].Members.Count);
 			Assert.AreEqual(2, shaders[1].MainShaderBlock.SubBlocks[2].Members.Count);
 		}
+
+		[Test]
+		public void DeserializeAnyLineEndings()
+		{
+			foreach (string newLine in new string[] { "\n", "\r\n", "\r" })
+			{
+				string testString = "// test shaders" + newLine +
+					"textures/test/glow" + newLine +
+					"{" + newLine +
+					"\tqer_editorimage textures/test/glow.jpg" + newLine +
+					"\t{" + newLine +
+					"\t\tmap textures/test/glow.jpg" + newLine +
+					"\t\tblendFunc GL_DST_COLOR GL_ZERO" + newLine +
+					"\t}" + newLine +
+					"}" + newLine +
+					"// end";
+
+				ShaderCollection shaders = new ShaderSerializer().Deseriazlize(testString);
+
+				Assert.AreEqual(1, shaders.Count);
+				Assert.AreEqual("textures/test/glow", shaders[0].Name);
+				Assert.AreEqual(1, shaders[0].MainShaderBlock.Members.Count);
+				Assert.AreEqual(2, shaders[0].MainShaderBlock.SubBlocks[0].Members.Count);
+				Assert.AreEqual("GL_DST_COLOR GL_ZERO", shaders[0].MainShaderBlock.SubBlocks[0].Members[1].Value);
+			}
+		}
 	}
 }

@@ -58,7 +58,7 @@ namespace BSPShoeDomain.Discovery.AssetFile
 			ZipFile zipFile = ZipFile;
 			ZipEntry zipEntry = ZipEntry;
 
-			if ((zipFile != null) || (zipEntry != null))
+			if ((zipFile != null) && (zipEntry != null))
 			{
 				try
 				{

@@ -12,7 +12,7 @@ namespace BSPShoeDomain.Shader
 		private static Regex _MultiLineCommentRegex =
 			new Regex(@"/\*.*?\*/",RegexOptions.Compiled|RegexOptions.Singleline);
 		private static Regex _SingleLineCommentRegex =
-			new Regex(@"//.*?"+Environment.NewLine,RegexOptions.Compiled);
+			new Regex(@"//[^\r\n]*",RegexOptions.Compiled);
 
 		public ShaderCollection Deseriazlize(string shaderFile)
 		{
@@ -78,7 +78,7 @@ namespace BSPShoeDomain.Shader
 					
 					return sb;
 				}
-				else if (c == Environment.NewLine[0])
+				else if (c == '\r' || c == '\n')
 				{
 					ReadLine(buffer.ToString(), out key, out value);
 					
@@ -87,10 +87,9 @@ namespace BSPShoeDomain.Shader
 						sb.Members.Add(key, value);
 					}
 
-					if (Environment.NewLine.Length > 1)
+					if (c == '\r' && tr.Peek() == '\n')
 					{
-						char[] ignore = new char[Environment.NewLine.Length-1];
-						tr.Read(ignore, 0, Environment.NewLine.Length-1);
+						tr.Read();
 					}
 					
 					buffer.Length = 0;
@@ -119,7 +118,7 @@ namespace BSPShoeDomain.Shader
 			{
 				char c = (char) ci;
 				
-				if (c == Environment.NewLine[0])
+				if (c == '\r' || c == '\n')
 				{
 					key = string.Empty;
 					value = string.Empty;
@@ -159,7 +158,7 @@ namespace BSPShoeDomain.Shader
 		internal string RemoveComments(string shaderFile)
 		{
 			shaderFile = _MultiLineCommentRegex.Replace(shaderFile, String.Empty);
-			shaderFile = _SingleLineCommentRegex.Replace(shaderFile, Environment.NewLine);
+			shaderFile = _SingleLineCommentRegex.Replace(shaderFile, String.Empty);
 			return shaderFile;
 		}
 	}
