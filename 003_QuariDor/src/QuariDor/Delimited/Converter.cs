@@ -66,9 +66,10 @@ namespace QuariDor.Delimited
 				{
 					isEndOfRow = true;
 				}
-				// a doubled escape char stands for the char itself
+				// a doubled escape char stands for the char itself, but alone in a cell it is an empty cell
 				if (!isEndOfRow && currentChar.Equals(conversionInfo.EscapeChar)
-					&& currentLineIndex + 1 < currentRow.Length && currentRow[currentLineIndex + 1].Equals(conversionInfo.EscapeChar))
+					&& currentLineIndex + 1 < currentRow.Length && currentRow[currentLineIndex + 1].Equals(conversionInfo.EscapeChar)
+					&& (isEscaped || sb.Length > 0 || (currentLineIndex + 2 < currentRow.Length && !currentRow[currentLineIndex + 2].Equals(conversionInfo.Delimiter))))
 				{
 					sb.Append(currentChar);
 					currentLineIndex += 2;

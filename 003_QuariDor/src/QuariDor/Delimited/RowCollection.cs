@@ -61,6 +61,11 @@ namespace QuariDor.Delimited
 			}
 			set
 			{
+				if (value.RowCollection != null && value.RowCollection != this && value.RowCollection.Contains(value))
+				{
+					throw new ArgumentException("Row cannot be set because it is already part of another RowCollection.");
+				}
+				value.RowCollection = this;
 				List[index] = value;
 			}
 		}

@@ -14,13 +14,20 @@ namespace QuariDor.Utility
         {
             int num = Marshal.SizeOf(obj);
             IntPtr buffer = Marshal.AllocHGlobal(num);
-            Marshal.StructureToPtr(obj, buffer, false);
+            try
+            {
+                Marshal.StructureToPtr(obj, buffer, false);
 
-            byte[] data = new byte[num];
-            Marshal.Copy(buffer, data, 0, num);
+                byte[] data = new byte[num];
+                Marshal.Copy(buffer, data, 0, num);
 
-            Marshal.FreeHGlobal(buffer);
-            return data;
+                Marshal.DestroyStructure(buffer, obj.GetType());
+                return data;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
         }
         public static object Deserialize(byte[] data, Type type)
         {
@@ -28,12 +35,16 @@ namespace QuariDor.Utility
             if (num > data.Length) return null;
 
             IntPtr buffer = Marshal.AllocHGlobal(num);
-            Marshal.Copy(data, 0, buffer, num);
+            try
+            {
+                Marshal.Copy(data, 0, buffer, num);
 
-            object obj = Marshal.PtrToStructure(buffer, type);
-            Marshal.FreeHGlobal(buffer);
-
-            return obj;
+                return Marshal.PtrToStructure(buffer, type);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
         }
     }
 }

@@ -96,6 +96,10 @@ namespace QuariDor.UnitTest.Delimited
 			Assert.AreEqual("quote \"Lord\", comma", read.Rows[0]["Note"]);
 			Assert.AreEqual("newline" + Environment.NewLine + "test", read.Rows[1]["Note"]);
 			Assert.AreEqual("b", read.Rows[1]["Name"]);
+
+			read = c.Import("Name,Note,Size" + Environment.NewLine + "a,\"\",1", new ConversionSettings());
+			Assert.AreEqual("", read.Rows[0]["Note"]);
+			Assert.AreEqual("1", read.Rows[0]["Size"]);
 		}
 
 		[Test]
