@@ -34,10 +34,10 @@ namespace BSPShoeDomain.Discovery
 				if (gameDirs.Contains(gameDir.Name.ToLower()))
 					return new AssetLocation(gameDir.FullName, string.Empty);
 
-				DirectoryInfo sybDirectories = gameDir.Parent;
-				if (sybDirectories == null)
+				DirectoryInfo parentDirectory = gameDir.Parent;
+				if (parentDirectory == null)
 					return new AssetLocation();
-				foreach (DirectoryInfo subDirectory in sybDirectories.GetDirectories())
+				foreach (DirectoryInfo subDirectory in parentDirectory.GetDirectories())
 				{
 					if (gameDirs.Contains(subDirectory.Name.ToLower()))
 						return new AssetLocation(subDirectory.FullName, gameDir.FullName);

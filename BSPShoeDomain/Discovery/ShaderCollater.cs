@@ -13,9 +13,9 @@ namespace BSPShoeDomain.Discovery
 		ShaderSerializer _ShaderFormater = new ShaderSerializer();
 		ShaderInfoLifetimeDictionary _ShaderInfoLifetimeDictionary = new ShaderInfoLifetimeDictionary();
 
-		TimeSpan _DeseriazlizeTime = new TimeSpan();
+		TimeSpan _DeserializeTime = new TimeSpan();
 		TimeSpan _OpenTime = new TimeSpan();
-		int _DeseriazlizeCount = 0;
+		int _DeserializeCount = 0;
 		
 		public ShaderInfoLifetimeDictionary Shaders { get { return _ShaderInfoLifetimeDictionary; } }
 
@@ -33,13 +33,13 @@ namespace BSPShoeDomain.Discovery
 				
 				streamReader = new StreamReader(assetFile.GetStream());
 				
-				ShaderCollection shaders = _ShaderFormater.Deseriazlize(streamReader.ReadToEnd());
+				ShaderCollection shaders = _ShaderFormater.Deserialize(streamReader.ReadToEnd());
 				
-				DateTime endDeseriazlize = DateTime.Now;
+				DateTime endDeserialize = DateTime.Now;
 				
-				_DeseriazlizeTime = _DeseriazlizeTime.Add(endDeseriazlize.Subtract(startOpenTime));
+				_DeserializeTime = _DeserializeTime.Add(endDeserialize.Subtract(startOpenTime));
 				
-				_DeseriazlizeCount++;
+				_DeserializeCount++;
 				
 				AddShaders(shaders,assetFile);
 			}
@@ -53,10 +53,10 @@ namespace BSPShoeDomain.Discovery
 				if (streamReader != null) 
 					streamReader.Close();
 
-				if (_DeseriazlizeCount == 200) 
+				if (_DeserializeCount == 200) 
 				{
 					GC.Collect();
-					_DeseriazlizeCount = 0;
+					_DeserializeCount = 0;
 				}
 			}
 		}

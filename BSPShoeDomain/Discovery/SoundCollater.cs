@@ -20,8 +20,8 @@ namespace BSPShoeDomain.Discovery
 				return;
 			}
 
-			AssetFileLifetime assetFileLifetime2 = new AssetFileLifetime(assetFile);
-			SoundFiles.Add(assetFileLifetime2.RelativeName,assetFileLifetime2);
+			AssetFileLifetime newAssetFileLifetime = new AssetFileLifetime(assetFile);
+			SoundFiles.Add(newAssetFileLifetime.RelativeName,newAssetFileLifetime);
 		}
 	}
 }

@@ -21,8 +21,8 @@ namespace BSPShoeDomain.Discovery
 				return;
 			}
 
-			AssetFileLifetime assetFileLifetime2 = new AssetFileLifetime(assetFile);
-			TextureFiles.Add(textureName,assetFileLifetime2);	
+			AssetFileLifetime newAssetFileLifetime = new AssetFileLifetime(assetFile);
+			TextureFiles.Add(textureName,newAssetFileLifetime);	
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace BSPShoeDomain.EntitySerialization
 		{
 		}
 
-		public Entity [] Deseriazlize(string entityString) 
+		public Entity [] Deserialize(string entityString) 
 		{
 			Regex discoverEntities = new Regex ("{[^{]*}");
 			Regex discoverEntitiesKeyValues = new Regex("\"\\w+\"\\s+\".+\"");

@@ -25,10 +25,10 @@ namespace BSPShoeDomain.MultiMap
 		public IGameAsset MapAsset { get { return _MapAsset; } }
 		public BSPInfoDictionary Maps { get { return _Maps; } }
 
-		public MultiMapAsset(IGameAsset mapAsset,BSPInfo maps) 
+		public MultiMapAsset(IGameAsset mapAsset,BSPInfo map) 
 		{
 			_MapAsset = mapAsset;
-			Maps.Add(maps);
+			Maps.Add(map);
 		}
 	
 		public int CompareTo(object obj) 

@@ -43,9 +43,9 @@ namespace BSPShoeDomain.RawBSP
 			br.BaseStream.Position = header.lumps[0].offset;
 
 			StringFormat entityInfoFormater = new StringFormat(header.lumps[0].length);
-			string bspData2 = (string)entityInfoFormater.Deserialize(br);
+			string entityString = (string)entityInfoFormater.Deserialize(br);
 			EntityFormater entityFormater = new EntityFormater();
-			Entity[] entities = entityFormater.Deseriazlize(bspData2);
+			Entity[] entities = entityFormater.Deserialize(entityString);
 
 			bspFactory.AddEntities(entities);
 

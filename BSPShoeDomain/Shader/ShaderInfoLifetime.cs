@@ -12,12 +12,12 @@ namespace BSPShoeDomain.Shader
 			get { return _CurrentShaderInfo; }
 		}
 
-		private ShaderInfoCollection _Histroy =
+		private ShaderInfoCollection _History =
 			new ShaderInfoCollection();
 
 		public ShaderInfoCollection History
 		{
-			get { return _Histroy; }
+			get { return _History; }
 		}
 
 		public ShaderInfoLifetime(ShaderInfo shaderInfo)
@@ -27,7 +27,7 @@ namespace BSPShoeDomain.Shader
 
 		public void ReplaceCurrentShader(ShaderInfo shaderInfo)
 		{
-			_Histroy.Add(_CurrentShaderInfo);
+			_History.Add(_CurrentShaderInfo);
 			_CurrentShaderInfo = shaderInfo;
 		}
 		

@@ -14,7 +14,7 @@ namespace BSPShoeDomain.Shader
 		private static Regex _SingleLineCommentRegex =
 			new Regex(@"//[^\r\n]*",RegexOptions.Compiled);
 
-		public ShaderCollection Deseriazlize(string shaderFile)
+		public ShaderCollection Deserialize(string shaderFile)
 		{
 			shaderFile = RemoveComments(shaderFile);
 						
@@ -35,7 +35,7 @@ namespace BSPShoeDomain.Shader
 					buffer.Length = 0;
 					
 					TextureShader shader = new TextureShader(shaderName);
-					shader.MainShaderBlock = DeseriazlizeBlock(tr);
+					shader.MainShaderBlock = DeserializeBlock(tr);
 					shaders.Add(shader);
 					
 				}
@@ -48,7 +48,7 @@ namespace BSPShoeDomain.Shader
 			return shaders;
 		}
 
-		internal ShaderBlock DeseriazlizeBlock(TextReader tr)
+		internal ShaderBlock DeserializeBlock(TextReader tr)
 		{
 			ShaderBlock sb = new ShaderBlock();
 			StringBuilder buffer = new StringBuilder();
@@ -64,7 +64,7 @@ namespace BSPShoeDomain.Shader
 				
 				if (c == '{')
 				{
-					ShaderBlock subBlock = DeseriazlizeBlock(tr);
+					ShaderBlock subBlock = DeserializeBlock(tr);
 					sb.SubBlocks.Add(subBlock);
 				}
 				else if (c == '}')

@@ -66,10 +66,10 @@ namespace BSPShoeDomain.Shader
 				{
 					IAssetFile af = textureFiles[lowerNoExtensionName];
 						
-					Texture textur = new Texture(lowerNoExtensionName);
-					textur.AssetFile = af;
+					Texture texture = new Texture(lowerNoExtensionName);
+					texture.AssetFile = af;
 							
-					tex.Add(textur);
+					tex.Add(texture);
 				}
 			}
 		

@@ -18,7 +18,7 @@ namespace BSPShoeDomain.UnitTest
 
 			EntityFormater entityFormater = new EntityFormater();
 
-			Entity[] entities = entityFormater.Deseriazlize(data);
+			Entity[] entities = entityFormater.Deserialize(data);
 
 			Assert.AreEqual(2, entities.Length);
 

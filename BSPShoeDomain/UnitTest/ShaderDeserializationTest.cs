@@ -83,7 +83,7 @@ namespace BSPShoeDomain.UnitTest
 
 			StringReader stringReader = new StringReader(testString);
 			ShaderSerializer serializer = new ShaderSerializer();
-			ShaderBlock block = serializer.DeseriazlizeBlock(stringReader);
+			ShaderBlock block = serializer.DeserializeBlock(stringReader);
 
 			Assert.AreEqual(2, block.Members.Count);
 			Assert.AreEqual(0, block.SubBlocks.Count);
@@ -114,7 +114,7 @@ namespace BSPShoeDomain.UnitTest
 
 			StringReader stringReader = new StringReader(testString);
 			ShaderSerializer serializer = new ShaderSerializer();
-			ShaderBlock block = serializer.DeseriazlizeBlock(stringReader);
+			ShaderBlock block = serializer.DeserializeBlock(stringReader);
 
 			Assert.AreEqual(2, block.Members.Count);
 			Assert.AreEqual("map", block.Members[0].Name);
@@ -180,7 +180,7 @@ namespace BSPShoeDomain.UnitTest
 				"}";
 
 			ShaderSerializer serializer = new ShaderSerializer();
-			ShaderCollection shaders = serializer.Deseriazlize(testString);
+			ShaderCollection shaders = serializer.Deserialize(testString);
 
 			Assert.AreEqual(2, shaders.Count);
 			Assert.AreEqual("textures/abbey2/abbey2_sky", shaders[0].Name);
@@ -210,7 +210,7 @@ namespace BSPShoeDomain.UnitTest
 					"}" + newLine +
 					"// end";
 
-				ShaderCollection shaders = new ShaderSerializer().Deseriazlize(testString);
+				ShaderCollection shaders = new ShaderSerializer().Deserialize(testString);
 
 				Assert.AreEqual(1, shaders.Count);
 				Assert.AreEqual("textures/test/glow", shaders[0].Name);

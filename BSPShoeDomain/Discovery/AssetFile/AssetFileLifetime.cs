@@ -11,8 +11,8 @@ namespace BSPShoeDomain.Discovery.AssetFile
 		#region Properties
 		public IAssetFile CurrentAssetFile { get { return _CurrentAssetFile; } }
 		public AssetFileCollection History
-		{ get { return _Histroy; } }
-		private AssetFileCollection _Histroy = new AssetFileCollection();
+		{ get { return _History; } }
+		private AssetFileCollection _History = new AssetFileCollection();
 		#endregion
 
 		public AssetFileLifetime(IAssetFile assetFile)
@@ -22,7 +22,7 @@ namespace BSPShoeDomain.Discovery.AssetFile
 
 		public void ReplaceCurrentAssetFile(IAssetFile assetFile)
 		{
-			_Histroy.Add(_CurrentAssetFile);
+			_History.Add(_CurrentAssetFile);
 			_CurrentAssetFile = assetFile;
 		}
 
