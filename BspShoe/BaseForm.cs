@@ -9,14 +9,14 @@ using log4net;
 
 namespace BspShoe
 {
-	public class BaseFrom : System.Windows.Forms.Form
+	public class BaseForm : System.Windows.Forms.Form
 	{
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-		public BaseFrom()
+		public BaseForm()
 		{
 			//
 			// Required for Windows Form Designer support
@@ -46,15 +46,15 @@ namespace BspShoe
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(BaseFrom));
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(BaseForm));
 			// 
-			// BaseFrom
+			// BaseForm
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
 			this.ClientSize = new System.Drawing.Size(292, 273);
 			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-			this.Name = "BaseFrom";
+			this.Name = "BaseForm";
 			this.Text = "BaseFrom";
 		}
 		#endregion

@@ -28,7 +28,7 @@ namespace BspShoe
         private System.Windows.Forms.MenuItem menuItem3;
         private System.Windows.Forms.Label lblBaseDirLocation;
         private System.Windows.Forms.Label lblModDirLocation;
-        private System.Windows.Forms.MenuItem mnunOpenBsp;
+        private System.Windows.Forms.MenuItem mnuOpenBsp;
         private System.Windows.Forms.MenuItem mnuExit;
         private System.Windows.Forms.Label lblFileNameLocation;
         private System.Windows.Forms.OpenFileDialog ofdOpenBsp;
@@ -96,7 +96,7 @@ namespace BspShoe
             this.lblBaseDir = new System.Windows.Forms.Label();
             this.mnuMainMenu = new System.Windows.Forms.MainMenu();
             this.menuItem1 = new System.Windows.Forms.MenuItem();
-            this.mnunOpenBsp = new System.Windows.Forms.MenuItem();
+            this.mnuOpenBsp = new System.Windows.Forms.MenuItem();
             this.mnuExport = new System.Windows.Forms.MenuItem();
             this.menuItem3 = new System.Windows.Forms.MenuItem();
             this.mnuExit = new System.Windows.Forms.MenuItem();
@@ -168,7 +168,7 @@ namespace BspShoe
             this.btnLocationChange.Size = new System.Drawing.Size(75, 21);
             this.btnLocationChange.TabIndex = 5;
             this.btnLocationChange.Text = "Change...";
-            this.btnLocationChange.Click += new System.EventHandler(this.btnModDirChange_Click);
+            this.btnLocationChange.Click += new System.EventHandler(this.btnLocationChange_Click);
             // 
             // lblModDir
             // 
@@ -198,17 +198,17 @@ namespace BspShoe
             // 
             this.menuItem1.Index = 0;
             this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.mnunOpenBsp,
+            this.mnuOpenBsp,
             this.mnuExport,
             this.menuItem3,
             this.mnuExit});
             this.menuItem1.Text = "&File";
             // 
-            // mnunOpenBsp
+            // mnuOpenBsp
             // 
-            this.mnunOpenBsp.Index = 0;
-            this.mnunOpenBsp.Text = "&Open...";
-            this.mnunOpenBsp.Click += new System.EventHandler(this.mnunOpenBsp_Click);
+            this.mnuOpenBsp.Index = 0;
+            this.mnuOpenBsp.Text = "&Open...";
+            this.mnuOpenBsp.Click += new System.EventHandler(this.mnuOpenBsp_Click);
             // 
             // mnuExport
             // 
@@ -241,14 +241,14 @@ namespace BspShoe
             this.mnuContentLocation.Enabled = false;
             this.mnuContentLocation.Index = 0;
             this.mnuContentLocation.Text = "Content Location...";
-            this.mnuContentLocation.Click += new System.EventHandler(this.mnuBaseDirectory_Click);
+            this.mnuContentLocation.Click += new System.EventHandler(this.mnuContentLocation_Click);
             // 
             // mnuAutomaticContentLocator
             // 
             this.mnuAutomaticContentLocator.Checked = true;
             this.mnuAutomaticContentLocator.Index = 1;
             this.mnuAutomaticContentLocator.Text = "Automatic Content Locator";
-            this.mnuAutomaticContentLocator.Click += new System.EventHandler(this.mnuContentLocationLocked_Click);
+            this.mnuAutomaticContentLocator.Click += new System.EventHandler(this.mnuAutomaticContentLocator_Click);
             // 
             // ofdOpenBsp
             // 
@@ -619,7 +619,7 @@ namespace BspShoe
         {
             this.Close();
         }
-        private void mnunOpenBsp_Click(object sender, System.EventArgs e)
+        private void mnuOpenBsp_Click(object sender, System.EventArgs e)
         {
             OpenBsp();
         }        
@@ -630,14 +630,14 @@ namespace BspShoe
         {
             OpenBsp();
         }
-        private void btnModDirChange_Click(object sender, System.EventArgs e)
+        private void btnLocationChange_Click(object sender, System.EventArgs e)
         {
             ChangeContentLocation();
         }
         #endregion
         #region Mnu Events
 
-        private void mnuBaseDirectory_Click(object sender, System.EventArgs e)
+        private void mnuContentLocation_Click(object sender, System.EventArgs e)
         {
             ChangeContentLocation();
         }
@@ -646,7 +646,7 @@ namespace BspShoe
 
             AutomaticContentLocator(chkAutomaticContentLocator.Checked);
         }
-        private void mnuContentLocationLocked_Click(object sender, System.EventArgs e)
+        private void mnuAutomaticContentLocator_Click(object sender, System.EventArgs e)
         {
             AutomaticContentLocator(!mnuAutomaticContentLocator.Checked);
         }

@@ -5,7 +5,7 @@ namespace BspShoe
     /// <summary>
     /// Lets the user set the base and mod content directories by hand.
     /// </summary>
-    public class SelectContentLocation : BaseFrom
+    public class SelectContentLocation : BaseForm
     {
         #region Constructor and Form Properties
         private System.Windows.Forms.Label lblBaseDir;

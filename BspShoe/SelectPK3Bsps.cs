@@ -5,7 +5,7 @@ namespace BspShoe
     /// <summary>
     /// Lets the user tick which of the maps found in pk3 files are opened.
     /// </summary>
-    public class SelectPK3Bsps : BaseFrom
+    public class SelectPK3Bsps : BaseForm
     {
         #region Constructor and Form Properties
         private System.Windows.Forms.Label lblPk3Bsps;

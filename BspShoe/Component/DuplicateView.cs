@@ -133,17 +133,17 @@ namespace BspShoe.Component
 			ArrayList gameAssetList = new ArrayList(gameAssetDict.Values);
 			gameAssetList.Sort();
 		
-			TreeListNode duplicateHisotryNode;
+			TreeListNode duplicateHistoryNode;
 			foreach (IGameAsset gameAsset in gameAssetList)
 			{
-				duplicateHisotryNode = CreateDuplicateHisotryNode(gameAsset);
-				tlvDuplicateInfo.Nodes.Add(duplicateHisotryNode);
+				duplicateHistoryNode = CreateDuplicateHistoryNode(gameAsset);
+				tlvDuplicateInfo.Nodes.Add(duplicateHistoryNode);
 			}
 
 			tlvDuplicateInfo.Refresh();
 		}
 
-		private TreeListNode CreateDuplicateHisotryNode(IGameAsset gameAsset)
+		private TreeListNode CreateDuplicateHistoryNode(IGameAsset gameAsset)
 		{
 			TreeListNode node = new TreeListNode();
 			
@@ -163,8 +163,8 @@ namespace BspShoe.Component
 				{ 
 					IGameAsset gameAssetDup = texture.ShaderInfoLifetime.History[nIndex];
 
-					TreeListNode connectionInfo = CreateDuplicateAssetNode(gameAssetDup.PrimaryAssetFile, DuplicatePosition.Other);
-					node.Nodes.Add(connectionInfo);
+					TreeListNode duplicateNode = CreateDuplicateAssetNode(gameAssetDup.PrimaryAssetFile, DuplicatePosition.Other);
+					node.Nodes.Add(duplicateNode);
 				}
 			
 			}
@@ -181,8 +181,8 @@ namespace BspShoe.Component
 				{ 
 					IAssetFile assetFile = assetLifetime.History[nIndex];
 
-					TreeListNode connectionInfo = CreateDuplicateAssetNode(assetFile, DuplicatePosition.Other);
-					node.Nodes.Add(connectionInfo);
+					TreeListNode duplicateNode = CreateDuplicateAssetNode(assetFile, DuplicatePosition.Other);
+					node.Nodes.Add(duplicateNode);
 				}
 						
 			}

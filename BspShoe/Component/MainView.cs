@@ -424,11 +424,11 @@ namespace BspShoe.Component
         }
 
         /// <summary>Used to idenify the primary asset files that are the "pure" for the Quake engine</summary>
-        /// <param name="hiddenAsset">A file to categorize </param>
+        /// <param name="assetFile">A file to categorize </param>
         /// <returns>Returns a pure character or a blank string</returns>
-        private string PureAssetDisplayChar(BSPShoeDomain.Discovery.AssetFile.IAssetFile hiddenAsset)
+        private string PureAssetDisplayChar(BSPShoeDomain.Discovery.AssetFile.IAssetFile assetFile)
         {
-            if (hiddenAsset.AssetAccess == Discovery.AssetAccess.Full)
+            if (assetFile.AssetAccess == Discovery.AssetAccess.Full)
                 return "*";
             else
                 return "";

@@ -181,9 +181,9 @@ namespace BspShoe.Component
                     tAsset.ShaderInfo.Shader.MainShaderBlock.Accept(sfb);
                     if (sfb.HasFarBox)
                     {
-                        TreeListNode browsNode = new TreeListNode();
-                        browsNode.Text = sfb.FarBoxName;
-                        listShaderNode.Nodes.Add(browsNode);
+                        TreeListNode farBoxNode = new TreeListNode();
+                        farBoxNode.Text = sfb.FarBoxName;
+                        listShaderNode.Nodes.Add(farBoxNode);
 
                         TextureDictionary farboxTextures = sfb.FarboxTextures(gameAssetInfo.Textures);
 
@@ -201,7 +201,7 @@ namespace BspShoe.Component
                                 listTextureNode.ForeColor = ColorTranslator.FromHtml("#890000");
                             }
 
-                            browsNode.Nodes.Add(listTextureNode);
+                            farBoxNode.Nodes.Add(listTextureNode);
                         }
                     }
                 }
