@@ -42,14 +42,9 @@ namespace BSPShoeDomain
 			}
 
 
-			GameAssetInfo info;
-			GameAssetInfo gameAssetInfo = _GameAssetInfos.Find(discoverers);
+			GameAssetInfo info = _GameAssetInfos.Find(discoverers);
 
-			if (gameAssetInfo != null)
-			{
-				info = gameAssetInfo;
-			}
-			else
+			if (info == null)
 			{
 				info = DiscoverAssets(discoverers);
 				_GameAssetInfos.Add(info);

@@ -19,6 +19,6 @@ namespace BSPShoeDomain
 		{ return Dictionary.Contains(textureName); }
 
 		public ICollection Values()
-		{ return (ICollection) Dictionary.Values; }
+		{ return Dictionary.Values; }
 	}
 }

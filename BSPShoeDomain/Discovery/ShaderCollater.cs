@@ -73,7 +73,7 @@ namespace BSPShoeDomain.Discovery
 		{
 			if (_ShaderInfoLifetimeDictionary.Contains(shaderInfo.Shader.Name)) 
 			{
-				ShaderInfoLifetime infos = (ShaderInfoLifetime)_ShaderInfoLifetimeDictionary[shaderInfo.Shader.Name];
+				ShaderInfoLifetime infos = _ShaderInfoLifetimeDictionary[shaderInfo.Shader.Name];
 				infos.ReplaceCurrentShader(shaderInfo);
 				return;
 			}

@@ -60,11 +60,11 @@ namespace BSPShoeDomain.RawBSP
 				// it will be way to complicated. A deseriazlized view should take place.
 				if (_GameAssetInfo.Shaders != null && _GameAssetInfo.Shaders.Contains(texture.Name)) 
 				{
-					texture.ShaderInfoLifetime = (ShaderInfoLifetime)_GameAssetInfo.Shaders[texture.Name];
+					texture.ShaderInfoLifetime = _GameAssetInfo.Shaders[texture.Name];
 				}
 				else if (_GameAssetInfo.Textures.Contains(texture.Name.ToLower())) 
 				{
-					texture.AssetFile = (IAssetFile)_GameAssetInfo.Textures[texture.Name.ToLower()];
+					texture.AssetFile = _GameAssetInfo.Textures[texture.Name.ToLower()];
 				}
 				
 				Bsp.Textures.Add(texture);

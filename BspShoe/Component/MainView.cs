@@ -412,10 +412,10 @@ namespace BspShoe.Component
         /// <summary>Copies the currently selected line to the clipboard</summary>
         private void CopyAssetLine()
         {
-            if (((TreeListView)tlvBSPInfo).SelectedNodes.Count == 0)
+            if (tlvBSPInfo.SelectedNodes.Count == 0)
                 return;
 
-            TreeListNode lineToCopy = ((TreeListView)tlvBSPInfo).SelectedNodes[0];
+            TreeListNode lineToCopy = tlvBSPInfo.SelectedNodes[0];
             string lineString = lineToCopy.Text;
             foreach (ContainerSubListViewItem subItem in lineToCopy.SubItems)
                 lineString += "\t" + subItem.Text;
@@ -455,7 +455,7 @@ namespace BspShoe.Component
         /// <param name="e">System-provided event arguments.</param>
         private void tlvBSPInfo_SelectedItemChanged(object sender, System.EventArgs e)
         {
-            ctmCopy.Enabled = ((TreeListView)tlvBSPInfo).SelectedNodes.Count > 0;
+            ctmCopy.Enabled = tlvBSPInfo.SelectedNodes.Count > 0;
         }
 
         /// <summary>Handles the manual Ctrl+C / Copy operation</summary>

@@ -62,8 +62,7 @@ namespace BSPShoeDomain.Discovery.AssetFile
 			{
 				try
 				{
-					Stream zipEntryStream = zipFile.GetInputStream(zipEntry);
-					return zipEntryStream;
+					return zipFile.GetInputStream(zipEntry);
 				}
 				catch (Exception e)
 				{
@@ -80,12 +79,9 @@ namespace BSPShoeDomain.Discovery.AssetFile
 
 		private Stream OpenNewStream()
 		{
-			ZipFile zipFile = ZipFile;
-			ZipEntry zipEntry = ZipEntry;
-			zipFile = new ZipFile(_fileLocation);
-			zipEntry = zipFile.GetEntry(_zipEntryName);
-			ZipEntryStream zipEntryStream = new ZipEntryStream(zipFile, zipEntry, zipFile.GetInputStream(zipEntry));
-			return zipEntryStream;
+			ZipFile zipFile = new ZipFile(_fileLocation);
+			ZipEntry zipEntry = zipFile.GetEntry(_zipEntryName);
+			return new ZipEntryStream(zipFile, zipEntry, zipFile.GetInputStream(zipEntry));
 		}
 		
 		private ZipFile ZipFile
